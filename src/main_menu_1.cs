@@ -598,6 +598,14 @@ public class main_menu_1 : MonoBehaviour
         {
             PlayerPrefs.SetFloat("sound_value", 1);
         }
+        // show_values.cal_stars reads positions 1 to 30 of each mission's stars string.
+        for (int mission = 1; mission <= 3; mission++)
+        {
+            if (!PlayerPrefs.HasKey("stars_value" + mission))
+            {
+                PlayerPrefs.SetString("stars_value" + mission, new string('0', 31));
+            }
+        }
 
         show_values[] objs = FindObjectsOfType(typeof(show_values)) as show_values[];
         foreach (show_values script in objs)
