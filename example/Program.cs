@@ -18,8 +18,8 @@ public static class Program
 
     public static void Main()
     {
-        bool battle_loaded = false;
-        SceneManager.sceneLoaded += (scene, mode) => battle_loaded = scene.name == "1";
+        battle_scene battle = null;
+        SceneManager.sceneLoaded += (scene, mode) => battle = scene.name == "1" ? battle_scene.build() : null;
         Application.quitting += () => Console.WriteLine("quit");
 
         menu_scene menu = menu_scene.build();
@@ -48,6 +48,34 @@ public static class Program
         menu.menu.level_btn_pressed(3);
         menu.menu.play_game();
         frames(1);
-        Console.WriteLine($"level {GameManager.level_no}: loading \"{menu.loading_text.text}\", battle loaded {battle_loaded}");
+        Console.WriteLine($"level {GameManager.level_no}: loading \"{menu.loading_text.text}\", battle loaded {battle != null}");
+        play(battle);
+    }
+
+    /// <summary>
+    /// Runs the battle, moving the Animators' states as their controller would.
+    /// </summary>
+    static void play(battle_scene battle)
+    {
+        frames(60);
+        // The level tells a placed soldier to open fire.
+        battle.soldier.start_shooting();
+        Animator[] animators = { battle.attacker.anim_controller, battle.active_soldier.anim_controller };
+        foreach (string state in new[] { "shooting_state", "idle_1", "shooting_state", "idle_1", "crouch_state", "idle_1", "shooting_state" })
+        {
+            foreach (Animator animator in animators)
+            {
+                animator.Play(state);
+            }
+            frames(4);
+        }
+        GameObject bullet = menu_scene.make("player_bullet", null, true, "Bullet");
+        bullet.AddComponent<Damage>().Damage = 100;
+        bullet.AddComponent<SphereCollider>().radius = .2f;
+        bullet.transform.position = battle.soldier.transform.position;
+        bullet.SetActive(true);
+        battle.paratrooper.die_with_air_strike();
+        frames(100);
+        Console.WriteLine($"battle: kills {GameManager.soldier_killed}, label {battle.kills.text}, player health {battle.player_health.health}, alarmed soldiers {enemy_alarm_manager.enemy_alarmed}, enemy bullets {enemy_alarm_manager.bullets_count_enemy}");
     }
 }

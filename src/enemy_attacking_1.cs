@@ -445,4 +445,17 @@ public class enemy_attacking_1 : MonoBehaviour
     {
         my_spawn_id_is = id;
     }
+
+    /// <summary>
+    /// Finds the player again; no_player stays true while there is none.
+    /// </summary>
+    public void player_find()
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        no_player = player == null;
+        if (!no_player)
+        {
+            player_transform = player.transform;
+        }
+    }
 }

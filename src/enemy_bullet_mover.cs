@@ -33,15 +33,14 @@ public class enemy_bullet_mover : MonoBehaviour
 		if(player.transform.parent.GetComponent<CoverBehaviour>().isCovering)
 		{
 			is_cover_bullet = true;
-			// Random.Range with ints excludes the upper bound, and the length is reduced by one,
-			// so the last entry is never chosen; a one-entry array always gives index 0.
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions.Length - 1);
+			// Random.Range with ints excludes the upper bound, so any entry can be chosen.
+			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions.Length);
 			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions [random_value].transform.position;
 		}
 		else
 		{
 			is_cover_bullet = false;
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length - 1);
+			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length);
 			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions [random_value].transform.position;
 		}
 		base.transform.LookAt (target);
@@ -54,13 +53,13 @@ public class enemy_bullet_mover : MonoBehaviour
 		if(player.transform.parent.GetComponent<CoverBehaviour>().isCovering)
 		{
 			is_cover_bullet = true;
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions.Length - 1);
+			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions.Length);
 			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions [random_value].transform.position;
 		}
 		else
 		{
 			is_cover_bullet = false;
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length - 1);
+			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length);
 			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions [random_value].transform.position;
 		}
 		base.transform.LookAt (target);

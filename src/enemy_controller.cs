@@ -74,8 +74,8 @@ public class enemy_controller : MonoBehaviour {
         cam_transform = Camera.main.transform;
         dest_script = GameObject.FindGameObjectWithTag("dest_pos").GetComponent<dest_positions>();
 
-        // Allows my_pos_id equal to the length, which is out of range.
-        if (my_pos_id==-1 || my_pos_id>dest_script.dest_pos.Length) {
+        // An id past the last spot is replaced by a random one.
+        if (my_pos_id==-1 || my_pos_id>=dest_script.dest_pos.Length) {
             my_pos_id = Random.Range(0, dest_script.dest_pos.Length);
         }
 
