@@ -284,8 +284,6 @@ namespace UnityEngine
         /// A direct child by name, or null.
         /// </summary>
         public Transform Find(string name) => children.Find(child => child.gameObject.name == name);
-
-        internal override Component copy() => throw new InvalidOperationException("a Transform is copied with its GameObject");
     }
 
     public class MonoBehaviour : Component

@@ -88,6 +88,9 @@ public class menu_tests : scene_test
         Assert.Equal(0f, PlayerPrefs.GetFloat("music_value"));
         Assert.Equal(0f, GameManager1.music_volume);
         Assert.NotSame(unmuted, music_image.sprite);
+        frames(1);
+        Assert.Equal(0f, scene.game_manager.music_source.volume);
+        Assert.True(scene.game_manager.music_source.isPlaying);
         scene.menu.music_clicked(scene.music_button);
         Assert.Equal(1f, GameManager1.music_volume);
         Assert.Same(unmuted, music_image.sprite);
