@@ -114,24 +114,23 @@ namespace UnityEngine
             }
         }
 
-        internal static List<T> live<T>()
+        /// <summary>
+        /// The components of that type on active objects.
+        /// </summary>
+        internal static List<Component> live(Type type)
         {
-            List<T> found = new List<T>();
+            List<Component> found = new List<Component>();
             foreach (GameObject game_object in objects.ToArray())
             {
                 if (game_object.activeInHierarchy)
                 {
-                    foreach (Component component in game_object.components)
-                    {
-                        if (component is T typed)
-                        {
-                            found.Add(typed);
-                        }
-                    }
+                    found.AddRange(game_object.components.FindAll(type.IsInstanceOfType));
                 }
             }
             return found;
         }
+
+        internal static List<T> live<T>() => live(typeof(T)).ConvertAll(component => (T)(object)component);
 
         /// <summary>
         /// The behaviour's method of that name, of any visibility, taking nothing or (when a value

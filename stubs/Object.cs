@@ -73,14 +73,7 @@ namespace UnityEngine
         /// </summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            List<Component> found = new List<Component>();
-            foreach (GameObject game_object in Engine.objects)
-            {
-                if (game_object.activeInHierarchy)
-                {
-                    found.AddRange(game_object.components.FindAll(type.IsInstanceOfType));
-                }
-            }
+            List<Component> found = Engine.live(type);
             Array typed = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++)
             {
