@@ -240,8 +240,7 @@ public class enemy_attacking_1 : MonoBehaviour
 
 							bullet_count += 1;
 
-							// Overwritten by the bullet's own Start, which picks its target from
-							// the player's position lists.
+							// Aims at the player.
 							enemy_bullet.target = player_transform.transform.position;
 
 						}

@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Enemy bullet; it picks its own aim point on the player and flies there, then on past it.
+/// Enemy bullet; it flies to the aim its spawner gives, else to its own pick on the player, then
+/// on past it.
 /// </summary>
 public class enemy_bullet_mover : MonoBehaviour
 {
@@ -47,20 +48,15 @@ public class enemy_bullet_mover : MonoBehaviour
 	}
     void Start()
     {
-		// Repeats the Awake choice, so any target set by the spawner between Awake and Start is
-		// replaced.
+		// Keeps the target, Awake's choice or the aim that the spawner set since.
 		player = GameObject.FindGameObjectWithTag("Player").transform.Find("firing_target").gameObject;
 		if(player.transform.parent.GetComponent<CoverBehaviour>().isCovering)
 		{
 			is_cover_bullet = true;
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions.Length);
-			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().covering_positions [random_value].transform.position;
 		}
 		else
 		{
 			is_cover_bullet = false;
-			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length);
-			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions [random_value].transform.position;
 		}
 		base.transform.LookAt (target);
 		Find_Target ();
@@ -115,9 +111,8 @@ public class enemy_bullet_mover : MonoBehaviour
 				transform.position = Vector3.MoveTowards (transform.position, target, 150 * Time.deltaTime);
 				transform.LookAt (target);
 			} else {	
-				// Past the target it heads toward target scaled by 100, a direction away from the
-				// world origin, not a straight continuation.
-				transform.position = Vector3.MoveTowards (transform.position, target*100f, 150 * Time.deltaTime);
+				// Past the target it flies straight on in the direction it faces.
+				transform.position = Vector3.MoveTowards (transform.position, transform.position + transform.forward * 150f, 150 * Time.deltaTime);
 			}
 
 		}

@@ -162,8 +162,7 @@ public class enemy_controller : MonoBehaviour {
 
                 enemy_bullet_mover enemy_bullet = bullet_instantiate.GetComponent<enemy_bullet_mover>();
 
-                // The bullet's own Start replaces this target, so this aim and the every-fifth
-                // shot at the player have no effect.
+                // Aims near the camera, and every fifth shot at the player.
                 enemy_bullet.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2),
                     cam_transform.position.y + Random.Range(-1.5f, .5f), cam_transform.position.z);
                 

@@ -257,6 +257,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The direction the rotation faces, the inverse of Quaternion.LookRotation.
+        /// </summary>
+        public Vector3 forward
+        {
+            get
+            {
+                double pitch = rotation.eulerAngles.x * Math.PI / 180.0;
+                double yaw = rotation.eulerAngles.y * Math.PI / 180.0;
+                return new Vector3((float)(Math.Cos(pitch) * Math.Sin(yaw)), (float)-Math.Sin(pitch), (float)(Math.Cos(pitch) * Math.Cos(yaw)));
+            }
+        }
+
         public void LookAt(Transform target) => LookAt(target.position);
 
         public void LookAt(Vector3 worldPosition)
