@@ -49,12 +49,13 @@ public class menu_scene
         return slider;
     }
 
-    static GameObject mute_button(GameObject panel, string name)
+    static GameObject mute_button(GameObject panel, string name, bool is_sound_button)
     {
         GameObject button = make(name, panel);
+        button.AddComponent<Image>();
         settings_button swap = button.AddComponent<settings_button>();
         swap.on_off_sprites = new[] { new Sprite(), new Sprite() };
-        button.AddComponent<Image>().sprite = swap.on_off_sprites[0];
+        swap.is_sound_button = is_sound_button;
         return button;
     }
 
@@ -122,8 +123,8 @@ public class menu_scene
         locking.mission_locked = scene.missions_locked = children(scene.level_panel, "locked", 2);
         locking.mission_unlocked = scene.missions_unlocked = children(scene.level_panel, "unlocked", 2);
 
-        menu.settings_music_btn = new[] { scene.music_button = mute_button(scene.settings_panel, "music_button") };
-        menu.settings_sound_btn = new[] { scene.sound_button = mute_button(scene.settings_panel, "sound_button") };
+        menu.settings_music_btn = new[] { scene.music_button = mute_button(scene.settings_panel, "music_button", false) };
+        menu.settings_sound_btn = new[] { scene.sound_button = mute_button(scene.settings_panel, "sound_button", true) };
         scene.music = slider<music_value>(scene.settings_panel);
         scene.music_sensitivity = slider<music_senstivity_value>(scene.settings_panel);
         scene.sound = slider<sound_value>(scene.settings_panel);

@@ -119,6 +119,9 @@ public class main_menu_1 : MonoBehaviour
             PlayerPrefs.SetString("sound_value", "0.5f");
             GameManager1.sound_volume = 0.5f;
         }
+        // The mute toggles start from the stored volumes.
+        isMusicMute = GameManager1.music_volume == 0;
+        isSoundMute = GameManager1.sound_volume == 0;
 
 
         if (!PlayerPrefs.HasKey("levels_unlocked"))
@@ -322,8 +325,8 @@ public class main_menu_1 : MonoBehaviour
     /// </summary>
     public void music_clicked(GameObject button_clicked)
     {
-        // isMusicMute starts false on each enable, so the first press always mutes, even if stored
-        // volume is already 0.
+        // isMusicMute is read from the stored volume on each enable, so a press after a muted
+        // return unmutes.
         if (isMusicMute == false)
         {
             Camera.main.SendMessage("Click");

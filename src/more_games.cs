@@ -14,15 +14,7 @@ public class more_games : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The wrap check sits before use so a shorter array in another instance cannot index past
-        // the end.
-        if (counter >= games_panels.Length)
-        {
-            counter = 0;
-        }
-        disbable_all_games_panels();
-        games_panels[counter].SetActive(true);
-        counter++;
+        // OnEnable already shows the first appearance's panel.
     }
     private void Update()
     {
@@ -30,6 +22,8 @@ public class more_games : MonoBehaviour
 
     void OnEnable()
     {
+        // The wrap check sits before use so a shorter array in another instance cannot index past
+        // the end.
         if (counter >= games_panels.Length)
         {
             counter = 0;
