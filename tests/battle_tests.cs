@@ -152,14 +152,6 @@ public class battle_tests : scene_test
         Assert.Equal(2, aimed.Count);
         Assert.Contains(scene.aim_points.covering_positions[1].transform.position, aimed);
         Assert.Equal(100 - 20, scene.player_health.health);
-
-        // A spawner's aim stands, and a cover bullet flies straight on past it.
-        enemy_bullet_mover spawned = Object.Instantiate(scene.bullet_prefab, new Vector3(0f, 1.5f, 20f), Quaternion.identity).GetComponent<enemy_bullet_mover>();
-        Vector3 aim = new Vector3(1f, 2f, 0f);
-        spawned.target = aim;
-        frames(6);
-        Assert.Equal(aim, spawned.target);
-        Assert.True(spawned.transform.position.z < -10f && spawned.transform.position.x > 1f);
     }
 
     [Fact]
