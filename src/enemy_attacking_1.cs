@@ -228,7 +228,7 @@ public class enemy_attacking_1 : MonoBehaviour
 								enemy_alarm_manager.enemy_alarmed++;
 							}
 							GameObject bullet_instantiate = 
-								Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+								Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 							enemy_alarm_manager.bullets_count_enemy++;
 							enemy_alarm_manager_obj.SendMessage ("check_for_sound");
 							enemy_bullet_mover enemy_bullet = bullet_instantiate.GetComponent<enemy_bullet_mover> ();

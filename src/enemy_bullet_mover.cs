@@ -44,7 +44,7 @@ public class enemy_bullet_mover : MonoBehaviour
 			random_value = Random.Range (0, GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions.Length);
 			target = GameObject.FindGameObjectWithTag ("Player").GetComponent<enemy_bullet_positions> ().positions [random_value].transform.position;
 		}
-		base.transform.LookAt (target);
+		transform.LookAt (target);
 	}
     void Start()
     {
@@ -58,7 +58,7 @@ public class enemy_bullet_mover : MonoBehaviour
 		{
 			is_cover_bullet = false;
 		}
-		base.transform.LookAt (target);
+		transform.LookAt (target);
 		Find_Target ();
     }
 

@@ -91,8 +91,7 @@ public class enemy_controller : MonoBehaviour {
 
         gui_script = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
 
-        int lvl = GameManager.level_no;
-        if(lvl<=9 && arrow_ptr!=null)
+        if(GameManager.level_no<=9 && arrow_ptr!=null)
         {
             arrow_ptr.SetActive(true);
         }
@@ -158,7 +157,7 @@ public class enemy_controller : MonoBehaviour {
             if (current_animation == animations[5])
             {
                 GameObject bullet_instantiate =
-                Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+                Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 
                 enemy_bullet_mover enemy_bullet = bullet_instantiate.GetComponent<enemy_bullet_mover>();
 

@@ -100,8 +100,7 @@ public class main_menu_1 : MonoBehaviour
         // wins.
         if (PlayerPrefs.HasKey("music_value"))
         {
-            float temp1 = PlayerPrefs.GetFloat("music_value");
-            GameManager1.music_volume = temp1;
+            GameManager1.music_volume = PlayerPrefs.GetFloat("music_value");
         }
         else
         {
@@ -111,8 +110,7 @@ public class main_menu_1 : MonoBehaviour
 
         if (PlayerPrefs.HasKey("sound_value"))
         {
-            float temp2 = PlayerPrefs.GetFloat("sound_value");
-            GameManager1.sound_volume = temp2;
+            GameManager1.sound_volume = PlayerPrefs.GetFloat("sound_value");
         }
         else
         {
