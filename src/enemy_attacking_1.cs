@@ -46,7 +46,7 @@ public class enemy_attacking_1 : MonoBehaviour
     private int temp_int;
     private Transform player_transform;
     private bool golden_bullet_start;
-    private Vector3 temp_pos;
+    private Vector3 aim_pos;
 
 	private bool pos_bool = true;
 	private int pos_int_count;
@@ -54,7 +54,7 @@ public class enemy_attacking_1 : MonoBehaviour
 	[HideInInspector]
 	public bool player_is_near = true;
 
-	private int temp;
+	private int shooting_frames;
 
 	private bool wait;
 	RaycastHit hit;
@@ -111,7 +111,7 @@ public class enemy_attacking_1 : MonoBehaviour
         current_state_name = states[0];
         transform.LookAt(player_transform.position);
 
-        // temp_int flips between 0 and 1 on each attack start; the shown code never reads it.
+        // temp_int flips between 0 and 1 on each attack start; nothing reads it.
         if (temp_int == 0)
         {
             temp_int = 1;
@@ -190,18 +190,18 @@ public class enemy_attacking_1 : MonoBehaviour
 					{
 						anim_controller.SetBool ("Idle", false);
 					
-						// temp counts frames in the shooting state; after max_shooting_allowed + 1
-						// frames (2 with the value 1) a new aim point is picked and the state is
-						// left to finish.
-						if(temp<=max_shooting_allowed) {
-							temp++;
+						// shooting_frames counts frames in the shooting state; after
+						// max_shooting_allowed + 1 frames (2 with the value 1) a new aim point is
+						// picked and the state is left to finish.
+						if(shooting_frames<=max_shooting_allowed) {
+							shooting_frames++;
 						}
 						else {
 							// Aim offset is an integer in [-max, max), so with max 1 it is -1 or 0
 							// on x and y.
-							temp_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+							aim_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 							wait_for_anim_start = false;
-							temp = 0;
+							shooting_frames = 0;
 
 							if(no_player)
 							{
@@ -210,7 +210,7 @@ public class enemy_attacking_1 : MonoBehaviour
 						}
 					
 						if (pos_bool) {
-							temp_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+							aim_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 							pos_bool = false;
 						}
 						// wait is raised by true_bool shortly after each frame, so at most one

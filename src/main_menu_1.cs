@@ -459,16 +459,16 @@ public class main_menu_1 : MonoBehaviour
     /// 1 stores a yes and opens the rate panel; 0 stores a no and quits; any other value does
     /// nothing.
     /// </summary>
-    public void yes_or_no(int temp)
+    public void yes_or_no(int answer)
     {
-        if (temp == 1)
+        if (answer == 1)
         {
             //he wants to rete
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 1);
             show_pop_up();
         }
-        else if (temp == 0)
+        else if (answer == 0)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 0);
