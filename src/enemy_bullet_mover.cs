@@ -50,14 +50,7 @@ public class enemy_bullet_mover : MonoBehaviour
     {
 		// Keeps the target, Awake's choice or the aim that the spawner set since.
 		player = GameObject.FindGameObjectWithTag("Player").transform.Find("firing_target").gameObject;
-		if(player.transform.parent.GetComponent<CoverBehaviour>().isCovering)
-		{
-			is_cover_bullet = true;
-		}
-		else
-		{
-			is_cover_bullet = false;
-		}
+		is_cover_bullet = player.transform.parent.GetComponent<CoverBehaviour>().isCovering;
 		transform.LookAt (target);
 		Find_Target ();
     }
